@@ -11,7 +11,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		// One frame of the simulated clock, in seconds.
-		public const float frameTime = 1f / 16;
+		const float frameTime = 1f / 16;
 
 		public static double time { get; private set; }
 
