@@ -66,14 +66,20 @@ public class JobTests
 			Play ("click " + button);
 	}
 
+	// Wins rounds and lets each butterfly be pinned.
+	static void Pin (int rounds)
+	{
+		for (int i = 0; i < rounds; i++) {
+			Win ("Fire", "Water", "Earth");
+			Play ("wait 2");
+		}
+	}
+
 	// Six pinned butterflies, then the End scene's first frame.
 	static void PlayToEnd ()
 	{
 		Play ("click start");
-		for (int i = 0; i < 6; i++) {
-			Win ("Earth", "Fire", "Water");
-			Play ("wait 2");
-		}
+		Pin (6);
 		Play ("wait 0.1");
 	}
 
@@ -241,10 +247,7 @@ public class JobTests
 		Assert.False (Find ("sparkles").GetComponent<ParticleSystem> ().enableEmission);
 		Assert.NotNull (Find ("dead_butterfly"));
 
-		for (int i = 0; i < 5; i++) {
-			Win ("Fire", "Water", "Earth");
-			Play ("wait 2");
-		}
+		Pin (5);
 		Assert.NotNull (Find ("FinalCountdown"));
 		Transform spots = Find ("locations").transform;
 		Assert.All (Enumerable.Range (0, 6), i => Assert.Equal (1, spots.GetChild (i).childCount));
@@ -254,14 +257,10 @@ public class JobTests
 	public void FreedSpotIsFilledAfterTheOtherFreeOnes ()
 	{
 		Play ("click start");
-		for (int i = 0; i < 2; i++) {
-			Win ("Fire", "Water", "Earth");
-			Play ("wait 2");
-		}
+		Pin (2);
 		Play ("click spot1");
 		Assert.Equal (0, Find ("spot1").transform.childCount);
-		Win ("Fire", "Water", "Earth");
-		Play ("wait 2");
+		Pin (1);
 		Assert.Equal (0, Find ("spot1").transform.childCount);
 		Assert.Equal (1, Find ("spot3").transform.childCount);
 		Assert.Equal (new[] { "spot4", "spot5", "spot6", "spot1" }, Find ("locations").GetComponent<locations> ().buttLocation.Select (s => s.name));

@@ -26,10 +26,11 @@ namespace UnityEngine
 			return copy;
 		}
 
-		// Takes effect at the end of the frame.
+		// Takes effect at the end of the frame; null is passed over, as in the engine.
 		public static void Destroy (Object obj)
 		{
-			Engine.toDestroy.Add (obj);
+			if (obj != null)
+				Engine.toDestroy.Add (obj);
 		}
 
 		public static void DontDestroyOnLoad (Object target)
