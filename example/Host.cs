@@ -37,8 +37,8 @@ public static class Host
 	{
 		string[] words = line.Trim ().Split (' ', 2);
 		string name = words.Length > 1 ? words [1].Trim () : "";
-		GameObject target = GameObject.Find (name);
 		if (mouse.ContainsKey (words [0]) || words [0] == "show") {
+			GameObject target = GameObject.Find (name);
 			if (target == null) {
 				Console.WriteLine ("no active object named " + name);
 			} else if (words [0] == "show") {
@@ -99,8 +99,9 @@ public static class Host
 		Sprite regular = Art ("regular");
 		string[] palette = { "Earth", "Fire", "Water", "Spirit", "Magma", "Nature", "Mist", "Rainbow" };
 		GameObject elements = Make ("theElements");
-		foreach (string element in palette) {
-			GameObject e = Make (element, elements, Array.IndexOf (palette, element) - 3.5f, 2, element.ToLower ());
+		for (int i = 0; i < palette.Length; i++) {
+			string element = palette [i];
+			GameObject e = Make (element, elements, i - 3.5f, 2, element.ToLower ());
 			elementSelect select = Clickable<elementSelect> (e);
 			select.element = element;
 			select.highlight = highlight;

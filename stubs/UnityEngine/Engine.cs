@@ -28,7 +28,6 @@ namespace UnityEngine
 		{
 			foreach (GameObject o in objects.ToList ())
 				Remove (o);
-			objects.Clear ();
 			toDestroy.Clear ();
 			scenes.Clear ();
 			routines.Clear ();
@@ -65,7 +64,7 @@ namespace UnityEngine
 			}
 			foreach (var (target, message) in mouse.ToList ()) {
 				Collider2D collider = target.GetComponent<Collider2D> ();
-				if (collider != null && collider.enabled && target.activeInHierarchy)
+				if (collider != null && collider.enabled)
 					foreach (MonoBehaviour script in target.components.OfType<MonoBehaviour> ().ToList ())
 						Send (script, message);
 			}
