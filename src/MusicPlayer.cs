@@ -35,6 +35,10 @@ public class MusicPlayer : MonoBehaviour {
 	void OnLevelWasLoaded(int level){
 		print ("music player loaded level" + level);
 
+		// Only the kept player switches tracks: a copy in a loaded scene has no source set.
+		if (instance != this) {
+			return;
+		}
 		music.Stop ();
 
 		// Build index 1 plays the game clip and 0 and 2 the menu clip. Any other index restarts

@@ -8,6 +8,10 @@ public class destroybutterfly : MonoBehaviour {
 	}
 	void OnMouseDown()
 	{
+		// An empty spot is already queued.
+		if (transform.childCount == 0) {
+			return;
+		}
 		GameObject deco = gameObject.transform.GetChild (0).gameObject;
 		Destroy (deco);
 

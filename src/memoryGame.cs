@@ -100,6 +100,10 @@ public class memoryGame : MonoBehaviour {
 	//check clicked button against sequence
 	public void OnButtonClick(GameObject button)
 	{
+		// No sequence is running: before the first round or after one ends.
+		if (buttons.Count == 0) {
+			return;
+		}
 		//if right button clicked
 		if (buttons[0] == button) {
 			buttons.RemoveAt (0);
@@ -142,6 +146,10 @@ public class memoryGame : MonoBehaviour {
 		elementThree.reset ();
 
 		StartCoroutine (HideButtons ());
+		// The buttons left in the sequence answer no more clicks.
+		foreach (GameObject button in buttons) {
+			button.GetComponent<Collider2D> ().enabled = false;
+		}
 		// Clearing lets the next StartGame rebuild the sequence from all children.
 		buttons.Clear ();
 

@@ -20,7 +20,7 @@ public class placeButtefly : MonoBehaviour {
 
 		//finds final locations for butterfly to  go and destroyed butterfly decorations
 		for (int i = 0; i < pointLocations.transform.childCount; i++) {
-			finalLocation.Add (transform.GetChild (i).gameObject);
+			finalLocation.Add (pointLocations.transform.GetChild (i).gameObject);
 		}
 
 		//finds locations of destroyed butterfly 

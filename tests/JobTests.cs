@@ -173,6 +173,8 @@ public class JobTests
 	public void WrongClickLosesAndTheRightOrderWins ()
 	{
 		Play ("click start");
+		// No round yet: a button click is ignored.
+		Assert.Empty (Printed ("click button1"));
 		Fill ("Fire", "Water", "Earth");
 		string wrong = Shown ().Single () == "button1" ? "button2" : "button1";
 		Play ("wait 4", "click " + wrong);
@@ -182,6 +184,9 @@ public class JobTests
 		}
 		Assert.Equal (new[] { wrong }, Shown ());
 		Play ("wait 1");
+		Assert.Empty (Shown ());
+		// The buttons left after the loss answer no click and stay hidden.
+		Assert.Empty (Printed ("click " + (wrong == "button3" ? "button4" : "button3")));
 		Assert.Empty (Shown ());
 
 		Win ("Fire", "Water", "Earth");
