@@ -43,7 +43,7 @@ namespace UnityEngine
 		}
 
 		// A click (OnMouseDown), hover (OnMouseOver) or leave (OnMouseExit), passed on in the next frame
-		// while the object has an enabled Collider2D.
+		// while the object is active and has an enabled Collider2D.
 		public static void Mouse (GameObject target, string message)
 		{
 			mouse.Add ((target, message));
@@ -64,7 +64,7 @@ namespace UnityEngine
 			}
 			foreach (var (target, message) in mouse.ToList ()) {
 				Collider2D collider = target.GetComponent<Collider2D> ();
-				if (collider != null && collider.enabled)
+				if (collider != null && collider.enabled && target.activeInHierarchy)
 					foreach (MonoBehaviour script in target.components.OfType<MonoBehaviour> ().ToList ())
 						Send (script, message);
 			}
