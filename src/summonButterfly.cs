@@ -32,17 +32,17 @@ public class summonButterfly : MonoBehaviour {
 	void Awake()
 	{
 		// find right wing
-		rightWing = (GameObject)transform.FindChild("right").gameObject;
+		rightWing = transform.FindChild("right").gameObject;
 
-		butterflyOne = (GameObject)rightWing.transform.FindChild ("butterfly_1").gameObject; // first right wing piece
+		butterflyOne = rightWing.transform.FindChild ("butterfly_1").gameObject; // first right wing piece
 
 		//obtains animal that's going to be placed into dark grey butterfly
 		butterflyOneSprite = butterflyOne.GetComponent<SpriteRenderer>();
 
-		butterflyTwo = (GameObject) rightWing.transform.FindChild("butterfly_2").gameObject;
+		butterflyTwo = rightWing.transform.FindChild("butterfly_2").gameObject;
 		butterflyTwoSprite = butterflyTwo.GetComponent<SpriteRenderer>();
 
-		butterflyThree = (GameObject) rightWing.transform.FindChild("butterfly_3").gameObject;
+		butterflyThree = rightWing.transform.FindChild("butterfly_3").gameObject;
 		butterflyThreeSprite = butterflyThree.GetComponent<SpriteRenderer>();
 
 	}
@@ -53,18 +53,18 @@ public class summonButterfly : MonoBehaviour {
 	private void makeButterfly(GameObject butterflyBG, GameObject butterflyDeco, GameObject butterflyEdge)
 	{
 		//finds animal
-		var rightBG = (GameObject) butterflyBG.transform.FindChild("right").gameObject;
-		var spriteBG = (GameObject) rightBG.transform.FindChild("butterfly_1").gameObject;
+		var rightBG = butterflyBG.transform.FindChild("right").gameObject;
+		var spriteBG = rightBG.transform.FindChild("butterfly_1").gameObject;
 		var animalOne = spriteBG.GetComponent<SpriteRenderer>();
 
 		//finds decorations
-		var rightDeco = (GameObject) butterflyDeco.transform.FindChild("right").gameObject;
-		var spriteDeco = (GameObject) rightDeco.transform.FindChild("butterfly_2").gameObject;
+		var rightDeco = butterflyDeco.transform.FindChild("right").gameObject;
+		var spriteDeco = rightDeco.transform.FindChild("butterfly_2").gameObject;
 		var animalTwo = spriteDeco.GetComponent<SpriteRenderer>();
 
 		//finds edge
-		var rightEdge = (GameObject) butterflyEdge.transform.FindChild("right").gameObject;
-		var spriteEdge = (GameObject) rightEdge.transform.FindChild("butterfly_3").gameObject;
+		var rightEdge = butterflyEdge.transform.FindChild("right").gameObject;
+		var spriteEdge = rightEdge.transform.FindChild("butterfly_3").gameObject;
 		var animalThree = spriteEdge.GetComponent<SpriteRenderer>();
 
 		//canvas (sprite renderer) that's going to change 3 times total because 3 wing pieces 
@@ -74,12 +74,12 @@ public class summonButterfly : MonoBehaviour {
 
 		//deep copies right wing of mist butterfly in scene to scene
 		GameObject butterflyParent = Instantiate(
-			(GameObject) gameObject.transform.FindChild("right").gameObject, // right wing in butterflyPreview 
+			gameObject.transform.FindChild("right").gameObject, // right wing in butterflyPreview 
 			new Vector3 (0,-0.93f,0), // position that I want to place butterfly at 
-			Quaternion.identity) as GameObject; // how to rotate butterfly (which is none)
+			Quaternion.identity); // how to rotate butterfly (which is none)
 
 		//adds animal stuffs into butterfly base in main Scen
-		GameObject butterflyLocations = (GameObject) gameObject.transform.FindChild("left").gameObject;
+		GameObject butterflyLocations = gameObject.transform.FindChild("left").gameObject;
 		// SetParent keeps the world position, so the copy stays at y -0.93.
 		butterflyParent.transform.SetParent(butterflyLocations.transform);
 	}
