@@ -90,8 +90,8 @@ public class memoryGame : MonoBehaviour {
 		yield return new WaitForSeconds (1.0f);
 
 		for (int i = 0; i <transform.childCount; i++) {
-			GameObject tempObject = transform.GetChild (i).gameObject;
-			tempObject.GetComponent<SpriteRenderer> ().enabled = false;
+			GameObject button = transform.GetChild (i).gameObject;
+			button.GetComponent<SpriteRenderer> ().enabled = false;
 		}
 
 

@@ -73,19 +73,19 @@ public class summonButterfly : MonoBehaviour {
 		butterflyThreeSprite.sprite = animalThree.sprite;
 
 		//deep copies right wing of mist butterfly in scene to scene
-		GameObject butterflyParent = Instantiate(
+		GameObject rightWingCopy = Instantiate(
 			gameObject.transform.FindChild("right").gameObject, // right wing in butterflyPreview 
 			new Vector3 (0,-0.93f,0), // position that I want to place butterfly at 
 			Quaternion.identity); // how to rotate butterfly (which is none)
 
 		//adds animal stuffs into butterfly base in main Scen
-		GameObject butterflyLocations = gameObject.transform.FindChild("left").gameObject;
+		GameObject leftWing = gameObject.transform.FindChild("left").gameObject;
 		// SetParent keeps the world position, so the copy stays at y -0.93.
-		butterflyParent.transform.SetParent(butterflyLocations.transform);
+		rightWingCopy.transform.SetParent(leftWing.transform);
 	}
 
 
-	//how to animalMake the butterfly
+	//how to make the butterfly
 	public void makeButterfly(string elementOne, string elementTwo, string elementThree){
 		//find the right one
 		//BG
